@@ -133,21 +133,21 @@ public class LogicScript : MonoBehaviour
     {
         if (playerScore == 0)
         {
-            PlayerPrefs.SetInt("achievement17Done", 1); //Score card
+            PlayerPrefs.SetInt("achievement19Done", 1); //Die without passing through any pipes
         }
 
         // Only matches when the run ends at the exact score stored for the gravity change; the
         // reset value of 9999 keeps it from matching early.
         if (playerScore == PlayerPrefs.GetInt("gravityChangeActivateScore"))
         {
-            PlayerPrefs.SetInt("achievement18Done", 1); //Are you kidding me?
+            PlayerPrefs.SetInt("achievement17Done", 1); //Die when the gravity is changing
         }
 
-        // Any nonzero multiple of 30, e.g. 30 or 60; zero is excluded because it is the score-card
+        // Any nonzero multiple of 30, e.g. 30 or 60; zero is excluded because it is the no-pipes
         // case.
         if ((playerScore % 30 == 0) && playerScore != 0)
         {
-            PlayerPrefs.SetInt("achievement19Done", 1);
+            PlayerPrefs.SetInt("achievement18Done", 1); //Die when the speed is increasing
         }
 
         if (PlayerPrefs.GetInt("isGoneWild") == 1)
