@@ -3,6 +3,7 @@ using System;
 using UnityEngine;
 
 Host.Boot();
+Engine.Frame();
 Console.Write("> ");
 for (string line; (line = Console.ReadLine()) != null && line.Trim() != "quit"; Console.Write("> "))
     Host.Run(line);
