@@ -13,9 +13,7 @@ public static class Scenes
 {
     public static void BuildMainMenu()
     {
-        GameObject setting = Make("SETTING");
-        setting.tag = "Settings";
-        SettingsScript settings = setting.AddComponent<SettingsScript>();
+        SettingsScript settings = Setting();
 
         GameObject shopObject = Make("Shop Manager");
         shopObject.tag = "Shop";
@@ -70,6 +68,7 @@ public static class Scenes
 
     public static void BuildGame()
     {
+        Setting();
         Transform prefabs = Make("Prefabs").transform;
         prefabs.gameObject.SetActive(false);
         GameObject pipe = Make("Pipe", prefabs);
@@ -168,6 +167,14 @@ public static class Scenes
         MakeButton("Restart", logic.gameOverScreen.transform, logic.restartGame);
         MakeButton("Menu", logic.gameOverScreen.transform, logic.backToMainMenu);
         logic.gameOverScreen.SetActive(false);
+    }
+
+    // The "SETTING" object that each scene holds.
+    private static SettingsScript Setting()
+    {
+        GameObject setting = Make("SETTING");
+        setting.tag = "Settings";
+        return setting.AddComponent<SettingsScript>();
     }
 
     private static GameObject Make(string name, Transform parent = null, float x = 0, float y = 0)

@@ -68,6 +68,7 @@ public class CoinScript : MonoBehaviour
             // Deactivating the coin stops a second trigger in the same frame from counting it
             // twice.
             gameObject.SetActive(false);
+            Destroy(gameObject);
             addCoin();
             logic.coinEarned++;
         }

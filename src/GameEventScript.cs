@@ -171,10 +171,9 @@ public class GameEventScript : MonoBehaviour
             int m = logic.playerScore - scoreStartToSpeedUp;
             int f = m % scoreToSpeed;
             int n = (m - f) / scoreToSpeed + 1;
-            int q = logic.playerScore / scoreToSpeed;
-            // b counts points to the next multiple of scoreToSpeed from 0, not from
-            // scoreStartToSpeedUp; at score 35 with step 10 that is 5.
-            int b = (scoreToSpeed * (q + 1)) - logic.playerScore;
+            // b counts points to the next speed-up, and is 0 at the speed-up itself; at score 35,
+            // starting at 10 with step 10, that is 5.
+            int b = (scoreToSpeed - f) % scoreToSpeed;
 
             // Determining the timing of the Notice appears
             switch (b)
@@ -238,8 +237,8 @@ public class GameEventScript : MonoBehaviour
             // The span is 2 * 0.6^n, which shrinks each level: n = 1 gives 1.2 and n = 2 gives
             // 0.72. It does not depend on inputRate.
             float span = rateCalculation(n, 0.6f);
-            // f is never negative here, so this condition is always true and 0.5 is always added.
-            if (f <= 3 || f > 0)
+            // 0.5 is added for the 3 pipes after each speed-up.
+            if (f <= 3 && f > 0)
                 span += 0.5f;
 
             return span;

@@ -48,7 +48,7 @@ public class PipeSpawnScript : MonoBehaviour
         Vector3 pipeDefaultSpawnPoint = new Vector3(transform.position.x, Random.Range(lowestPoint, highestPoint), transform.position.z); //Spawn position
 
         // Only the z angle comes from gameEvent, so pipes flip around z.
-        Quaternion pipeRotation = Quaternion.Euler(new Vector3(transform.rotation.x, transform.rotation.y, gameEvent.pipeRotation())); //Use this to control the pipe orientation, pipeRotation: 0 for normal pipe, 180 for gravity change
+        Quaternion pipeRotation = Quaternion.Euler(new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, gameEvent.pipeRotation())); //Use this to control the pipe orientation, pipeRotation: 0 for normal pipe, 180 for gravity change
 
         if (bird.birdIsAlive)
         {

@@ -29,8 +29,13 @@ public class SettingsScript : MonoBehaviour
 
     private void Awake()
     {
-        // The object survives scene loads, so each return to a scene holding another copy would
-        // make a duplicate unless one is destroyed.
+        // The object survives scene loads, so a scene's own copy is destroyed at once when one is
+        // already kept: no lookup by tag finds it, and the kept skin and settings stay.
+        if (GameObject.FindGameObjectsWithTag("Settings").Length > 1)
+        {
+            DestroyImmediate(this.gameObject);
+            return;
+        }
         DontDestroyOnLoad(this.gameObject);
         PlayerPrefs.GetInt("HighestScore");
         highestScore = PlayerPrefs.GetInt("HighestScore");

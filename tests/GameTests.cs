@@ -241,7 +241,7 @@ public class GameTests
         var steps = new (int score, int speed, float rate, string notice)[]
         {
             (6, 10, 2f, null), (7, 10, 2.5f, "SPEED UP IN 3 PIPES!!!"), (9, 10, 2.5f, "SPEED UP IN 1 PIPE!!!"),
-            (10, 12, 1.7f, null), (18, 12, 1.7f, "SPEED UP IN 2 PIPES!!!"), (20, 14, 1.22f, null),
+            (11, 12, 1.7f, null), (18, 12, 1.2f, "SPEED UP IN 2 PIPES!!!"), (20, 14, 0.72f, "SPEED UP!!!"),
         };
         foreach ((int score, int speed, float rate, string notice) in steps)
         {

@@ -38,14 +38,16 @@ namespace UnityEngine
             Physics2D.Step();
             Each("Update");
             Input.down.Clear();
-            foreach (GameObject gameObject in destroyed)
-            {
-                gameObject.transform.parent = null;
-                roots.Remove(gameObject);
-                kept.Remove(gameObject);
-            }
+            destroyed.ForEach(Remove);
             destroyed.Clear();
             SceneManager.LoadPending();
+        }
+
+        internal static void Remove(GameObject gameObject)
+        {
+            gameObject.transform.parent = null;
+            roots.Remove(gameObject);
+            kept.Remove(gameObject);
         }
 
         // The active objects, parents before their children.

@@ -28,6 +28,13 @@ namespace UnityEngine
                 Engine.destroyed.Add(gameObject);
         }
 
+        // Destroyed at once, with its children.
+        public static void DestroyImmediate(Object obj)
+        {
+            if (obj is GameObject gameObject)
+                Engine.Remove(gameObject);
+        }
+
         public static void DontDestroyOnLoad(Object target) => Engine.kept.Add((GameObject)target);
     }
 
@@ -85,6 +92,8 @@ namespace UnityEngine
         }
 
         public static GameObject FindGameObjectWithTag(string tag) => Engine.Active().FirstOrDefault(o => o.tag == tag);
+
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Active().Where(o => o.tag == tag).ToArray();
 
         internal GameObject Copy()
         {
