@@ -54,7 +54,7 @@ public class LogicScript : MonoBehaviour
     public void readHighestScore()
     {
         // A missing key reads as 0, so a fresh install starts with a best score of 0.
-        highestScore = highestScore = PlayerPrefs.GetInt("HighestScore");
+        highestScore = PlayerPrefs.GetInt("HighestScore");
         PlayerPrefs.Save();
         highestScoreText.text = "Highest Score: " + highestScore.ToString();
     }
