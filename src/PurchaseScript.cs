@@ -17,11 +17,10 @@ public class PurchaseScript : MonoBehaviour
         shopManager = GameObject.FindGameObjectWithTag("Shop").GetComponent<ShopManagerScript>();
 
         //Find this button's parent object's name and ID (last word of the name)
-        parentName = transform.parent.name.ToString();
+        parentName = transform.parent.name;
         // Only the last character is used, so IDs are limited to 0-9 and a non-digit name gives a
         // wrong index.
-        int parsedItemID = (int)parentName[parentName.Length - 1] - '0';
-        itemID = parsedItemID;
+        itemID = parentName[parentName.Length - 1] - '0';
 
         //Find this button's parent object
         parentObj = GameObject.Find(parentName);

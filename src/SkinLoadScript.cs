@@ -17,7 +17,7 @@ public class SkinLoadScript : MonoBehaviour
     public void loadSkin()
     {
         //Find parent object's name and edit them into settings variabl
-        string parentName = transform.parent.name.ToString();
+        string parentName = transform.parent.name;
 
         if (parentName == "Default Skin")
         {
@@ -27,7 +27,7 @@ public class SkinLoadScript : MonoBehaviour
         {
             // Skin names end in a digit one below the skin ID, since 0 is the default skin, e.g.
             // "Skin 2" gives ID 3.
-            int parsedSkinID = (int)parentName[parentName.Length - 1] - '0';
+            int parsedSkinID = parentName[parentName.Length - 1] - '0';
             settings.skinID = parsedSkinID + 1;
         }
     }
