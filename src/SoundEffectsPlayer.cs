@@ -16,18 +16,18 @@ public class SoundEffectsPlayer : MonoBehaviour
         int skinIDLoaded = settings.skinID;
 
         //Find the audio of the corresponding skin ID
-        Object[] SFXClips = Resources.LoadAll("SFX/JumpSFX/Audio" + skinIDLoaded);
-        jumpSFX = new AudioClip[SFXClips.Length];
-        for (int i = 0; i < SFXClips.Length; i++)
+        Object[] jumpClips = Resources.LoadAll("SFX/JumpSFX/Audio" + skinIDLoaded);
+        jumpSFX = new AudioClip[jumpClips.Length];
+        for (int i = 0; i < jumpClips.Length; i++)
         {
-            jumpSFX[i] = SFXClips[i] as AudioClip;
+            jumpSFX[i] = jumpClips[i] as AudioClip;
         }
 
-        Object[] SFXClips2 = Resources.LoadAll("SFX/DeadSFX/Audio" + skinIDLoaded);
-        deadSFX = new AudioClip[SFXClips2.Length];
-        for (int i = 0; i < SFXClips2.Length; i++)
+        Object[] deadClips = Resources.LoadAll("SFX/DeadSFX/Audio" + skinIDLoaded);
+        deadSFX = new AudioClip[deadClips.Length];
+        for (int i = 0; i < deadClips.Length; i++)
         {
-            deadSFX[i] = SFXClips2[i] as AudioClip;
+            deadSFX[i] = deadClips[i] as AudioClip;
         }
     }
 

@@ -9,11 +9,11 @@ public class SoundEffectsPlayerOneShot : MonoBehaviour
     private void Awake()
     {
         //Find the scored audio clips
-        Object[] SFXClips3 = Resources.LoadAll("SFX/ScoredSFXAudio");
-        scoredSFX = new AudioClip[SFXClips3.Length];
-        for (int i = 0; i < SFXClips3.Length; i++)
+        Object[] scoredClips = Resources.LoadAll("SFX/ScoredSFXAudio");
+        scoredSFX = new AudioClip[scoredClips.Length];
+        for (int i = 0; i < scoredClips.Length; i++)
         {
-            scoredSFX[i] = SFXClips3[i] as AudioClip;
+            scoredSFX[i] = scoredClips[i] as AudioClip;
         }
     }
 
