@@ -37,7 +37,6 @@ public class SettingsScript : MonoBehaviour
             return;
         }
         DontDestroyOnLoad(this.gameObject);
-        PlayerPrefs.GetInt("HighestScore");
         highestScore = PlayerPrefs.GetInt("HighestScore");
         PlayerPrefs.Save();
     }
